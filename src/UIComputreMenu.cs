@@ -1,0 +1,56 @@
+using System.Collections.Generic;
+using UnityEngine;
+using UnityEngine.UI;
+
+public class UIComputreMenu : UIObjectMenu
+{
+    /// <summary>
+    /// Text slots are filled newest-first: slot 0 shows the last help, slot 1 the one before, and
+    /// extra slots stay hidden.
+    /// </summary>
+    [SerializeField] private List<Text> texts;
+    [SerializeField] private Computer computer;
+
+    public override void CloseMenu()
+    {
+        foreach (var text in texts)
+        {
+            text.gameObject.SetActive(false);
+        }
+
+        gameObject.SetActive(false);
+    }
+
+    public override void SetupMenu()
+    {
+        computer = (Computer)IO;
+
+        for (int i = 0; i < texts.Count; i++)
+        {
+            // Stops once every help has a slot, so fewer helps than texts is fine.
+            if (i + 1 > computer.GetHelps().Count) break;
+
+            texts[i].gameObject.SetActive(true);
+            texts[i].text = computer.GetHelps()[computer.GetHelps().Count - (i + 1)].GetString();
+            // Deleted helps are coloured red here only; UpdateMenu does not recolour, so a text
+            // can stay red.
+            if (computer.GetHelps()[computer.GetHelps().Count - (i + 1)].IsDelete()) texts[i].color = Color.red;
+        }
+    }
+
+    protected override void UpdateMenu()
+    {
+        foreach (var text in texts)
+        {
+            text.gameObject.SetActive(false);
+        }
+
+        for (int i = 0; i < texts.Count; i++)
+        {
+            if (i + 1 > computer.GetHelps().Count) break;
+
+            texts[i].gameObject.SetActive(true);
+            texts[i].text = computer.GetHelps()[computer.GetHelps().Count - (i + 1)].GetString();
+        }
+    }
+}
