@@ -97,6 +97,11 @@ public class Caker : InteractableObject
             // earlier hints.
             computer.AddNewHelp(helps);
         }
+        // The tables are emptied now, so the menu's refresh sees them empty this frame.
+        table1.TakeObjectFromFrige();
+        table2.TakeObjectFromFrige();
+        table3.TakeObjectFromFrige();
+        table4.TakeObjectFromFrige();
     }
 
     /// <summary>
@@ -123,8 +128,7 @@ public class Caker : InteractableObject
             table1.ChangeLight(failLight);
         }
 
-        // The state check passes slot 0 for every table, while the ingredient checks use slots 0
-        // to 3.
+        // Each table's state is checked against its own slot, as its ingredient is.
         if (book.cakeRecipe.CheckIngredientState(table1.cakeTableObject.GetObjectState(), 0))
         {
             string stateHelp = table1.cakeTableObject.GetObjectStateName() + " элемент с первого стола дает положительный отклик.";
@@ -153,7 +157,7 @@ public class Caker : InteractableObject
             table2.ChangeLight(failLight);
         }
 
-        if (book.cakeRecipe.CheckIngredientState(table2.cakeTableObject.GetObjectState(), 0))
+        if (book.cakeRecipe.CheckIngredientState(table2.cakeTableObject.GetObjectState(), 1))
         {
             string stateHelp = table2.cakeTableObject.GetObjectStateName() + " элемент со второго стола дает положительный отклик.";
             helps.Add(stateHelp);
@@ -181,7 +185,7 @@ public class Caker : InteractableObject
             table3.ChangeLight(failLight);
         }
 
-        if (book.cakeRecipe.CheckIngredientState(table3.cakeTableObject.GetObjectState(), 0))
+        if (book.cakeRecipe.CheckIngredientState(table3.cakeTableObject.GetObjectState(), 2))
         {
             string stateHelp = table3.cakeTableObject.GetObjectStateName() + " элемент с третьего стола дает положительный отклик.";
             helps.Add(stateHelp);
@@ -209,7 +213,7 @@ public class Caker : InteractableObject
             table4.ChangeLight(failLight);
         }
 
-        if (book.cakeRecipe.CheckIngredientState(table4.cakeTableObject.GetObjectState(), 0))
+        if (book.cakeRecipe.CheckIngredientState(table4.cakeTableObject.GetObjectState(), 3))
         {
             string stateHelp = table4.cakeTableObject.GetObjectStateName() + " элемент с четвертого стола дает положительный отклик.";
             helps.Add(stateHelp);

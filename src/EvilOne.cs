@@ -194,11 +194,14 @@ public class EvilOne : Character
                     currentCarringObject = null;
                     isCarring = false;
                 }
-                // Per-night flags are reset here so the next night starts with the computer again;
-                // labsArray checked flags and checkedLabs are not reset.
+                // Per-night flags are reset here so the next night starts with the computer again
+                // and searches every lab afresh.
                 makeCompDiversion = false;
                 allObjectsDestroyed = false;
                 hasObjectForDestroy = false;
+                checkedLabs = 0;
+                foreach (Laboratory lab in labsArray)
+                    lab.LaboratoryUnchecked();
                 ControlledMoveToPoint(homePoint.position);
                 if (!controlledMove)
                 {                  

@@ -44,10 +44,10 @@ public class GlobalTimer : MonoBehaviour
     public void ChangeSettings(float _oneDayMin, float _oneNightMin, int _nombersOfDays)
     {
         nombersOfDays = _nombersOfDays;
-        // Day length is given in minutes and converted, while night length is used as given in
-        // seconds; e.g. (2, 30, 5) gives a 120 s day and 30 s night, timer 150.
+        // Both lengths are given in minutes and converted to seconds; e.g. (2, 1, 5) gives a 120 s
+        // day and a 60 s night, timer 180.
         oneDayTime = _oneDayMin * 60;
-        oneNightTime = _oneNightMin;
+        oneNightTime = _oneNightMin * 60;
         dayTimerText.text = nombersOfDays.ToString();
         timer = oneDayTime + oneNightTime;
         TimeTimerText.text = TimeToMinets(timer);

@@ -34,4 +34,9 @@ public class Laboratory
         isCheked = true;
     }
 
+    public void LaboratoryUnchecked()
+    {
+        isCheked = false;
+    }
+
 }

@@ -66,8 +66,7 @@ public class RecipesBook : MonoBehaviour
 
     private CakeRecipe CreateCakeRecipe()
     {
-        // The four random indices are drawn, but only baseInd is used below; each list needs at
-        // least baseInd+1 entries.
+        // One random index is drawn for each list.
         int baseInd = Random.Range(0, baseObjects.Count);
         int mixInd = Random.Range(0, mixObjects.Count);
         int separateInd = Random.Range(0, separateObjects.Count);
@@ -88,9 +87,9 @@ public class RecipesBook : MonoBehaviour
         // Argument order is ingredient then state, four times; CheckCakeRecipe compares in this
         // same order.
         return new CakeRecipe(baseObjects[baseInd].ObjectCode, cakeState[0], 
-            mixObjects[baseInd].ObjectCode, cakeState[1],
-            separateObjects[baseInd].ObjectCode, cakeState[2], 
-            changeObjects[baseInd].ObjectCode, cakeState[3]);
+            mixObjects[mixInd].ObjectCode, cakeState[1],
+            separateObjects[separateInd].ObjectCode, cakeState[2], 
+            changeObjects[changeInd].ObjectCode, cakeState[3]);
     }
 
     private Recipe SimpleCreateMixRecipe(int ing1, int ing2, int res)
@@ -121,7 +120,7 @@ public class RecipesBook : MonoBehaviour
         // When input is false the roles swap: the changed item at index ing turns into the base
         // item at index res.
         if (input) return new ChangeSheme(baseObjects[i].ObjectCode, changeObjects[r].ObjectCode);
-        else return new ChangeSheme(baseObjects[r].ObjectCode, changeObjects[i].ObjectCode);
+        else return new ChangeSheme(changeObjects[i].ObjectCode, baseObjects[r].ObjectCode);
     }
 
     /// <summary>

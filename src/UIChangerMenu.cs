@@ -47,7 +47,7 @@ public class UIChangerMenu : UIObjectMenu
     }
 
     /// <summary>
-    /// Start is never disabled when both slots are empty; it keeps its previous state.
+    /// Start is hidden when the input slot is empty.
     /// </summary>
     protected override void UpdateMenu()
     {
@@ -59,6 +59,7 @@ public class UIChangerMenu : UIObjectMenu
         else
         {
             inputButton.DisabledButton();
+            startButton.DisabledButton();
         }
 
         if (changer.changerOutputObject != null)

@@ -11,6 +11,13 @@ public class UIComputreMenu : UIObjectMenu
     [SerializeField] private List<Text> texts;
     [SerializeField] private Computer computer;
 
+    private Color textColor;
+
+    private void Awake()
+    {
+        textColor = texts[0].color;
+    }
+
     public override void CloseMenu()
     {
         foreach (var text in texts)
@@ -32,9 +39,8 @@ public class UIComputreMenu : UIObjectMenu
 
             texts[i].gameObject.SetActive(true);
             texts[i].text = computer.GetHelps()[computer.GetHelps().Count - (i + 1)].GetString();
-            // Deleted helps are coloured red here only; UpdateMenu does not recolour, so a text
-            // can stay red.
-            if (computer.GetHelps()[computer.GetHelps().Count - (i + 1)].IsDelete()) texts[i].color = Color.red;
+            // Deleted helps are red, the others keep the texts' own colour.
+            texts[i].color = computer.GetHelps()[computer.GetHelps().Count - (i + 1)].IsDelete() ? Color.red : textColor;
         }
     }
 

@@ -38,7 +38,7 @@ public class UIFregeMenu : UIObjectMenu
     }
 
     /// <summary>
-    /// Once the fridge is emptied the start button stays in its previous state.
+    /// Start is hidden again once the fridge is emptied.
     /// </summary>
     protected override void UpdateMenu()
     {
@@ -50,6 +50,7 @@ public class UIFregeMenu : UIObjectMenu
         else
         {
             inFrigeButton.DisabledButton();
+            startButton.DisabledButton();
         }
 
         if (user.currentCarringObject != null)

@@ -16,6 +16,8 @@ public class UIManager : MonoBehaviour
 		{
 			openMenu.CloseMenu();
 			openMenu = null;
+			InputManager.isMenuIsOpen = false;
+			InputManager.isPointerOverUI = false;
 		}
 	}
 }

@@ -32,7 +32,7 @@ public class UIStoveMenu:UIObjectMenu
 		gameObject.SetActive(false);
 	}
 	/// <summary>
-	/// The start button is never hidden here once shown; only CloseMenu turns it off.
+	/// The start button is hidden again once the stove is emptied.
 	/// </summary>
 	protected override void UpdateMenu()
 	{
@@ -41,7 +41,11 @@ public class UIStoveMenu:UIObjectMenu
 			inStoveButton.EnabledButton(stove.stoveObject);
 			startButton.EnabledButton();
 		}
-		else inStoveButton.DisabledButton();
+		else
+		{
+			inStoveButton.DisabledButton();
+			startButton.DisabledButton();
+		}
 		
 
 		if(user.currentCarringObject != null)

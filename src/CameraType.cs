@@ -1,0 +1,6 @@
+public enum CameraType
+{
+    follow,
+    observ,
+    lookAtpoint
+}

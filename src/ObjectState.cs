@@ -1,0 +1,6 @@
+public enum ObjectState
+{
+    normal,
+    freze,
+    hot
+}

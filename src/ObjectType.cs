@@ -1,0 +1,7 @@
+public enum ObjectType
+{
+    start,
+    mixed,
+    separated,
+    changed
+}

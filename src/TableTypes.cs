@@ -1,0 +1,5 @@
+public enum TableTypes
+{
+    mixing,
+    separate
+}

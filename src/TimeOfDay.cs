@@ -1,0 +1,7 @@
+public enum TimeOfDay
+{
+    day,
+    nightIsComing,
+    night,
+    dayIsComing
+}
