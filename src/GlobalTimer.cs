@@ -79,7 +79,7 @@ public class GlobalTimer : MonoBehaviour
     string TimeToMinets(float seconds)
     {
         int minets = (int)(seconds / 60f);
-        float seconds1 = seconds - minets * 60;
+        int seconds1 = (int)seconds - minets * 60;
         return minets + ":" + seconds1.ToString("00");
     }
 

@@ -50,7 +50,7 @@ public class NightTests : Play
         WaitFor(() => GlobalTimer.timeOfDay == TimeOfDay.nightIsComing);
         Do("wait 0.02");
         string dusk = Look();
-        Assert.Contains("text HudTime \"0:18\" (0.40, 0.50, 1.00)", dusk);
+        Assert.Contains("text HudTime \"0:17\" (0.40, 0.50, 1.00)", dusk);
         Assert.DoesNotContain("FridgeClose", dusk);
         Assert.Null(item.transform.parent);
         Assert.Null(Carried);
@@ -74,18 +74,27 @@ public class NightTests : Play
     [Fact]
     public void TheClockCountsDaysWarnsAtTheThresholdAndStopsAtZero()
     {
-        Settings(4, 0.1f, 0.1f);
-        PassNight();
-        Assert.Contains("text HudDays \"3\" (1.00, 1.00, 1.00)", Look());
-        PassNight();
-        Assert.Contains("text HudDays \"2\" (1.00, 0.30, 0.30)", Look());
-        PassNight();
-        PassNight();
+        // Each night crosses a whole minute on the clock.
+        Settings(4, 0.1f, 1);
         Text time = Get<Text>("HudTime");
-        string stopped = time.text;
+        var shown = new List<string>();
+        void PassNightWatchingTheClock()
+        {
+            foreach (TimeOfDay part in new[] { TimeOfDay.night, TimeOfDay.day })
+                WaitFor(() => { shown.Add(time.text); return GlobalTimer.timeOfDay == part; }, 90);
+        }
+        PassNightWatchingTheClock();
+        Assert.Contains("text HudDays \"3\" (1.00, 1.00, 1.00)", Look());
+        PassNightWatchingTheClock();
+        Assert.Contains("text HudDays \"2\" (1.00, 0.30, 0.30)", Look());
+        PassNightWatchingTheClock();
+        PassNightWatchingTheClock();
+        Assert.Equal("0:00", time.text);
         Do("wait 5");
         Assert.Contains("text HudDays \"0\"", Look());
-        Assert.Equal(stopped, time.text);
+        Assert.Equal("0:00", time.text);
+        Assert.Contains("0:59", shown);
+        Assert.DoesNotContain(shown, text => text.EndsWith(":60") || text.Contains('-'));
         Assert.Contains("Finita", log.ToString());
     }
 
