@@ -164,6 +164,7 @@ public class Character : MonoBehaviour
                 currentObjectTransform = sender.workingPoint.GetComponent<Transform>();
                 if (currentObject.gameObject.GetComponent<CarringObject>() != null)
                     carringObject = currentObject.gameObject.GetComponent<CarringObject>();
+                else carringObject = null;
 
             }
             else

@@ -69,7 +69,12 @@ public class InputManager : MonoBehaviour
                     }
             }
             else
+            {
+                // Pointing at nothing leaves the hovered object too.
+                if (!currentHit.Equals(default(RaycastHit)))
+                    currentHit.collider.GetComponent<InteractableObject>().OnPointerExit();
                 currentHit = new RaycastHit();
+            }
 
 
             if (Mouse.current.leftButton.wasPressedThisFrame)

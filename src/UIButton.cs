@@ -104,6 +104,19 @@ public class UIButton : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// A button hidden under the pointer stops updating, so the pointer leaves it here.
+    /// </summary>
+    private void OnDisable()
+    {
+        if (isPointerInside)
+        {
+            PointerLeave();
+            isPointerInside = false;
+            InputManager.isPointerOverUI = false;
+        }
+    }
+
     void Update()
     {
         // Mouse.current is read directly, so this assumes a mouse device is present.

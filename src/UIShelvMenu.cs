@@ -89,7 +89,8 @@ public class UIShelvMenu:UIObjectMenu
 		}
 		else 
 		{
-			shelv.PutObjectOnShelv(user.currentCarringObject);
+			// A full shelf refuses the carried item, and the hands keep it.
+			if(!shelv.PutObjectOnShelv(user.currentCarringObject)) return;
 			user.ClearCarringObject();
 			
 			for(int i = 0; i<itemButtons.Length;i++)

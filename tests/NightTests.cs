@@ -26,6 +26,8 @@ public class NightTests : Play
         PassNight();
         Assert.Null(dropped.transform.parent);
 
+        // A station clicked on the way to the item is used, and the item is left where it lies.
+        ClickAt(dropped);
         Take(1);
         CarringObject other = Carried;
         ClickAt(dropped);

@@ -25,6 +25,14 @@ public class StationTests : Play
         Assert.Null(Carried);
         Assert.Equal(5, shelf.objectsOnShelvs[5].ObjectCode);
         Assert.DoesNotContain("ShelfHands", Look());
+
+        // A swap with a full shelf keeps the carried item.
+        Do("click Shelf0");
+        for (int i = 0; i < 5; i++)
+            shelf.PutObjectOnShelv(Object.Instantiate(Book.objects[i]).GetComponent<CarringObject>());
+        Do("click Shelf1");
+        Assert.Equal(0, Carried.ObjectCode);
+        Assert.Equal(1, shelf.objectsOnShelvs[1].ObjectCode);
     }
 
     [Fact]
