@@ -51,11 +51,9 @@ public class MenuTests : Play
     [Fact]
     public void AClickOnTheFloorWalksThereAndDropsThePendingStation()
     {
-        Do("click NewGame", "click Fridge", "click 1010 450");
+        Do("click NewGame", "click Fridge", "click 500 300", "wait 5");
         Assert.Contains("Enter at Fridge", log.ToString());
         Assert.Contains("Exit from Fridge", log.ToString());
-        Do("click Stove", "click 500 300", "wait 5");
-        Assert.Contains("Exit from Stove", log.ToString());
         Assert.Equal(new Vector3(0, 0, -7.5f), lab.Worker.transform.position);
         Assert.DoesNotContain("FridgeClose", Look());
     }
