@@ -17,7 +17,6 @@ public class UIManager : MonoBehaviour
 			openMenu.CloseMenu();
 			openMenu = null;
 			InputManager.isMenuIsOpen = false;
-			InputManager.isPointerOverUI = false;
 		}
 	}
 }
