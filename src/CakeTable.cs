@@ -24,7 +24,7 @@ public class CakeTable : InteractableObject
         cakeTablelight.color = color;
     }
 
-    public bool PutObjectAtStove(CarringObject obj)
+    public bool PutObjectAtCakeTable(CarringObject obj)
     {
         if (cakeTableObject == null)
         {
@@ -39,7 +39,7 @@ public class CakeTable : InteractableObject
         }
     }
 
-    public void TakeObjectFromFrige()
+    public void TakeObjectFromCakeTable()
     {
         cakeTableObject = null;
     }
@@ -49,7 +49,7 @@ public class CakeTable : InteractableObject
     /// </summary>
     public override void TakeObjectFrom(string str)
     {
-        TakeObjectFromFrige();
+        TakeObjectFromCakeTable();
     }
 
     public override bool ChekIngerdientsInObject(out CarringObject obj, out string objPosition)

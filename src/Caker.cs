@@ -98,10 +98,10 @@ public class Caker : InteractableObject
             computer.AddNewHelp(helps);
         }
         // The tables are emptied now, so the menu's refresh sees them empty this frame.
-        table1.TakeObjectFromFrige();
-        table2.TakeObjectFromFrige();
-        table3.TakeObjectFromFrige();
-        table4.TakeObjectFromFrige();
+        table1.TakeObjectFromCakeTable();
+        table2.TakeObjectFromCakeTable();
+        table3.TakeObjectFromCakeTable();
+        table4.TakeObjectFromCakeTable();
     }
 
     /// <summary>

@@ -26,7 +26,7 @@ public class Stove : InteractableObject
         stoveObject.ObjectChange(ObjectState.hot);
     }
 
-    public void TakeObjectFromFrige()
+    public void TakeObjectFromStove()
     {
         stoveObject = null;
     }
@@ -36,7 +36,7 @@ public class Stove : InteractableObject
     /// </summary>
     override public void TakeObjectFrom(string str)
     {
-        TakeObjectFromFrige();
+        TakeObjectFromStove();
     }
 
     override public bool ChekIngerdientsInObject(out CarringObject obj, out string objPosition)

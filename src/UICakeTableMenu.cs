@@ -57,7 +57,7 @@ public class UICakeTableMenu : UIObjectMenu
         if (button == inHandsButton)
         {
             // The user's hands are cleared only if the table accepted the item.
-            if (caketable.PutObjectAtStove(user.currentCarringObject))
+            if (caketable.PutObjectAtCakeTable(user.currentCarringObject))
             {
                 user.ClearCarringObject();
                 UpdateMenu();
@@ -70,7 +70,7 @@ public class UICakeTableMenu : UIObjectMenu
             // The item is removed from the table only after the user picked it up.
             if (user.TakeObject(caketable.cakeTableObject))
             {
-                caketable.TakeObjectFromFrige();
+                caketable.TakeObjectFromCakeTable();
                 UpdateMenu();
             }
         }

@@ -74,7 +74,7 @@ public class UIStoveMenu:UIObjectMenu
 			// The item leaves the stove only if the user managed to take it.
 			if(user.TakeObject(stove.stoveObject))
 			{
-				stove.TakeObjectFromFrige();
+				stove.TakeObjectFromStove();
 				this.UpdateMenu();
 			}
 		}

@@ -35,7 +35,7 @@ public class BookTests : Play
         {
             items[i] = Object.Instantiate(Book.objects[codes[i]]).GetComponent<CarringObject>();
             items[i].ObjectChange(states[i]);
-            Get<CakeTable>("CakeTable" + (i + 1)).PutObjectAtStove(items[i]);
+            Get<CakeTable>("CakeTable" + (i + 1)).PutObjectAtCakeTable(items[i]);
         }
         return items;
     }
