@@ -94,33 +94,22 @@ public class RecipesBook : MonoBehaviour
 
     private Recipe SimpleCreateMixRecipe(int ing1, int ing2, int res)
     {
-        int i1 = ing1;
-        int i2 = ing2;
-        int r = res;
-
-        return new Recipe(baseObjects[i1].ObjectCode, baseObjects[i2].ObjectCode, mixObjects[r].ObjectCode);
+        return new Recipe(baseObjects[ing1].ObjectCode, baseObjects[ing2].ObjectCode, mixObjects[res].ObjectCode);
     }
 
     private Recipe SimpleCreateSeparateRecipe(int ing1, int ing2, int res)
     {
-        int i1 = ing1;
-        int i2 = ing2;
-        int r = res;
-
         // A separate recipe lists the separated item first, then the base item it yields and the
         // base item as result.
-        return new Recipe(separateObjects[i1].ObjectCode, baseObjects[i2].ObjectCode, baseObjects[r].ObjectCode);
+        return new Recipe(separateObjects[ing1].ObjectCode, baseObjects[ing2].ObjectCode, baseObjects[res].ObjectCode);
     }
 
     private ChangeSheme SimpleCreateChangeSheme(int ing, int res, bool input)
     {
-        int i = ing;
-        int r = res;
-
         // When input is false the roles swap: the changed item at index ing turns into the base
         // item at index res.
-        if (input) return new ChangeSheme(baseObjects[i].ObjectCode, changeObjects[r].ObjectCode);
-        else return new ChangeSheme(changeObjects[i].ObjectCode, baseObjects[r].ObjectCode);
+        if (input) return new ChangeSheme(baseObjects[ing].ObjectCode, changeObjects[res].ObjectCode);
+        else return new ChangeSheme(changeObjects[ing].ObjectCode, baseObjects[res].ObjectCode);
     }
 
     /// <summary>
