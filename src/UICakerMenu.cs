@@ -7,7 +7,7 @@ public class UICakerMenu : UIObjectMenu
     private Caker caker;
 
     /// <summary>
-    /// The start button shows only while the caker reports its table holds an item.
+    /// The start button shows only while the caker reports that all four tables hold an item.
     /// </summary>
     public override void SetupMenu()
     {
